@@ -31,6 +31,25 @@ namespace gxMonkey
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
         [System.Runtime.InteropServices.DispId(1610809349)]
         public virtual extern bool EncoderStart([System.Runtime.InteropServices.InAttribute()] int Compression);
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event __Encoder_ProgressEventHandler Progress;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event __Encoder_DecoderDoneEventHandler DecoderDone;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event __Encoder_EncoderDoneEventHandler EncoderDone;
+    }
+    
+    /// <summary>
+    /// The coclass interface: <c>new Encoder()</c> creates an EncoderClass.
+    /// </summary>
+    [System.Runtime.InteropServices.Guid("4455F373-0CF7-430F-A95C-A54B40E483E0")]
+    [System.Runtime.InteropServices.CoClass(typeof(EncoderClass))]
+    [System.Runtime.InteropServices.ComImport()]
+    public interface Encoder : _Encoder, __Encoder_Event
+    {
     }
     
     /// <summary>
@@ -70,6 +89,22 @@ namespace gxMonkey
     
     [System.Runtime.InteropServices.ComVisible(false)]
     public delegate void __Encoder_EncoderDoneEventHandler();
+    
+    /// <summary>
+    /// The events of the source interface __Encoder. Handlers are added and removed through
+    /// __Encoder_EventProvider.
+    /// </summary>
+    [System.Runtime.InteropServices.ComEventInterface(typeof(__Encoder), typeof(__Encoder_EventProvider))]
+    [System.Runtime.InteropServices.ComVisible(false)]
+    public interface __Encoder_Event
+    {
+        
+        event __Encoder_ProgressEventHandler Progress;
+        
+        event __Encoder_DecoderDoneEventHandler DecoderDone;
+        
+        event __Encoder_EncoderDoneEventHandler EncoderDone;
+    }
     
     /// <summary>
     /// Each instance is registered with the connection point as its own sink. The native side calls
