@@ -1,7 +1,5 @@
 namespace gxMonkey.Tests
 {
-    using System.Collections.Generic;
-    using System.Linq;
     using Xunit;
 
     /// <summary>
@@ -16,7 +14,7 @@ namespace gxMonkey.Tests
         
         private readonly __Encoder_Event events;
         
-        private readonly List<string> seen = new List<string>();
+        private readonly System.Collections.Generic.List<string> seen = new System.Collections.Generic.List<string>();
         
         public EncoderTests()
         {
@@ -52,7 +50,7 @@ namespace gxMonkey.Tests
         public void StopFromAHandlerEndsTheRunWithNoDone()
         {
             this.SubscribeAll();
-            List<bool> stopped = new List<bool>();
+            System.Collections.Generic.List<bool> stopped = new System.Collections.Generic.List<bool>();
             __Encoder_ProgressEventHandler stopEncoder = (ref int percent) => { if (percent == 25) stopped.Add(this.encoder.EncoderStop()); };
             this.events.Progress += stopEncoder;
             this.encoder.EncoderStart(1);
@@ -101,7 +99,7 @@ namespace gxMonkey.Tests
         {
             this.events.Progress += (ref int percent) => percent = 42;
             int progressPercent = 7;
-            ((__Encoder)(this.server.Sinks.Values.Single())).Progress(ref progressPercent);
+            ((__Encoder)(System.Linq.Enumerable.Single(this.server.Sinks.Values))).Progress(ref progressPercent);
             Assert.Equal(42, progressPercent);
         }
         
