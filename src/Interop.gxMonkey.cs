@@ -201,14 +201,12 @@ namespace gxMonkey
         private void Init()
         {
             System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp;
-            System.Guid g;
+            System.Guid interfaceId;
 
-            g = new System.Guid(new byte[] { 
-				0x9f, 0xd3, 0x09, 0x69, 0xad, 0x6e, 0xf6, 0x43,
-				0x8c, 0xd9, 0x5e, 0x5f, 0x0a, 0xc9, 0xed, 0x0e});
+            interfaceId = typeof(__Encoder).GUID;
 
             // Finds the connection point in the source object for the interface ID above.
-            m_ConnectionPointContainer.FindConnectionPoint(ref g, out tmp);
+            m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out tmp);
 
             m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmp));
 
