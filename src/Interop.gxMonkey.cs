@@ -200,15 +200,12 @@ namespace gxMonkey
         /// </summary>
         private void Init()
         {
-            System.Runtime.InteropServices.ComTypes.IConnectionPoint tmp;
             System.Guid interfaceId;
 
             interfaceId = typeof(__Encoder).GUID;
 
             // Finds the connection point in the source object for the interface ID above.
-            m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out tmp);
-
-            m_ConnectionPoint = ((System.Runtime.InteropServices.ComTypes.IConnectionPoint)(tmp));
+            m_ConnectionPointContainer.FindConnectionPoint(ref interfaceId, out m_ConnectionPoint);
 
             m_aEventSinkHelpers = new System.Collections.ArrayList();
         }
