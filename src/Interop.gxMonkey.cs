@@ -8,7 +8,7 @@ namespace gxMonkey
     /// Instances are created through COM, and each call goes to the native object through the
     /// DispId on the method. These DispIds must stay the same as the ones declared on _Encoder.
     /// </summary>
-    [System.Runtime.InteropServices.TypeLibType(((short)(2)))]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate)]
     [System.Runtime.InteropServices.Guid("B44E48F3-B2F1-48C9-8697-41619EA01F98")]
     [System.Runtime.InteropServices.ClassInterface(System.Runtime.InteropServices.ClassInterfaceType.None)]
     [System.Runtime.InteropServices.ComSourceInterfaces("gxMonkey.__Encoder")]
@@ -57,8 +57,8 @@ namespace gxMonkey
     /// DecoderDone and EncoderDone by DispIds 1, 2 and 3, so changing those numbers stops those
     /// callbacks from arriving.
     /// </summary>
-    [System.Runtime.InteropServices.InterfaceType(((short)(2)))]
-    [System.Runtime.InteropServices.TypeLibType(((short)(4240)))]
+    [System.Runtime.InteropServices.InterfaceType(System.Runtime.InteropServices.ComInterfaceType.InterfaceIsIDispatch)]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden | System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     [System.Runtime.InteropServices.Guid("6909D39F-6EAD-43F6-8CD9-5E5F0AC9ED0E")]
     [System.Runtime.InteropServices.ComImport()]
     public interface __Encoder
@@ -165,7 +165,7 @@ namespace gxMonkey
     
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.Guid("4455F373-0CF7-430F-A95C-A54B40E483E0")]
-    [System.Runtime.InteropServices.TypeLibType(((short)(4304)))]
+    [System.Runtime.InteropServices.TypeLibType(System.Runtime.InteropServices.TypeLibTypeFlags.FHidden | System.Runtime.InteropServices.TypeLibTypeFlags.FDual | System.Runtime.InteropServices.TypeLibTypeFlags.FNonExtensible | System.Runtime.InteropServices.TypeLibTypeFlags.FDispatchable)]
     public interface _Encoder
     {
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
